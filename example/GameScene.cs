@@ -44,7 +44,7 @@ public static class GameScene
         camera.AddComponent<MainMenu>();
         PlayerControll control = camera.AddComponent<PlayerControll>();
         control.enabled = false;
-        control.startRot = 30;
+        control.startRot = 20;
         control.TempMask = 1 << 0;
         control.PlayerMask = 1 << 8;
         control.SpellMask = 1 << 8;

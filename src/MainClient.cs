@@ -327,6 +327,9 @@ public class MainClient : MonoBehaviour
                 MainMenu.MessageCount = 0;                
                 Player.Friends.Clear();                
 
+                // Cleared before the disconnect, as in LoginRegistrationFailed, so Update does not
+                // take the shutdown for a broken link and replace its message.
+                IsConnectedToMS = false;
                 Client.Disconnect();
             }
         }
