@@ -161,7 +161,7 @@ public class MainServerTests
     [Fact]
     public void ChatCountsOnlyUnreadMessagesFromOthers()
     {
-        using Game game = new Game(Game.Hello + "send SendMessageToClient mSendMessage player=merlin message=\"merlin: hi\"\nsend SendMessageToClient mSendMessage player=wizard message=\"wizard: yo\"\nwait 0.3\nsend SendMessageToClient mSendMessage player=ann message=\"ann: hey\"\n");
+        using Game game = new Game(Game.Hello + "send SendMessageToClient mSendMessage player=merlin message=\"merlin: hi\"\nsend SendMessageToClient mSendMessage player=wizard message=\"wizard: yo\"\nwait 0.5\nsend SendMessageToClient mSendMessage player=ann message=\"ann: hey\"\n");
         game.Click("Login");
         game.Wait(() => MainMenu.MessageCollection.Count == 2);
         MainMenu.SetGameSost(0, 7, 0, 0);
@@ -174,7 +174,7 @@ public class MainServerTests
     [Fact]
     public void GameFoundOkConnectsToTheRoomServer()
     {
-        using Game game = new Game(Game.Hello + "send StartSearch mBoolMessage message=true\nwait 0.3\nsend RequestStartGame mIpPort ip=127.0.0.1 port=$ROOM\n", Game.RoomHello);
+        using Game game = new Game(Game.Hello + "send StartSearch mBoolMessage message=true\nwait 0.5\nsend RequestStartGame mIpPort ip=127.0.0.1 port=$ROOM\n", Game.RoomHello);
         game.Click("Login");
         game.Wait(() => GameSost.CSost == 50);
         Assert.True(Game.Shows("Search game"));
