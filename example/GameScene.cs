@@ -10,9 +10,9 @@ using UnityEngine;
 public static class GameScene
 {
     // Prefab numbers: 0 the player, 1 a plain spell, 2 blindness, 3 buff, 4 lightning, 5 curse.
-    public static GameObject Build(int width = 1000, int height = 600)
+    public static GameObject Build()
     {
-        Host.Reset(width, height);
+        Host.Reset(1000, 600);
         new GameObject("Floor").AddComponent<Collider>();
 
         GameObject[] prefabs = new GameObject[6];

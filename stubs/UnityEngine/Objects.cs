@@ -22,7 +22,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (Component c in source.components.Where(c => !(c is Transform)))
-                copy.Attach(c.CloneFor(copy));
+                copy.Attach(c.CloneFor());
             Host.WakeIfRunning(copy.components);
             return copy;
         }
@@ -85,7 +85,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 
-        internal virtual Component CloneFor(GameObject owner)
+        internal virtual Component CloneFor()
         {
             Component c = (Component)MemberwiseClone();
             if (c is Behaviour b)
@@ -204,9 +204,9 @@ namespace UnityEngine
             return true;
         }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            Animation a = (Animation)base.CloneFor(owner);
+            Animation a = (Animation)base.CloneFor();
             a.states = new Dictionary<string, AnimationState>();
             return a;
         }
