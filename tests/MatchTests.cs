@@ -89,7 +89,8 @@ public class MatchTests
         Assert.True(Game.ShowsTexture("tex1"));
         game.Run(1);
         Dictionary<string, Rect> drawn = Host.LastGui.Where(g => g.Texture != null).GroupBy(g => g.Texture).ToDictionary(g => g.Key, g => g.Last().Rect);
-        Assert.Equal((90f, 128.57f), (drawn["HPTexture"].width, drawn["MPTexture"].width), new RoundedFloats());
+        Assert.Equal(90f, drawn["HPTexture"].width, 0.01f);
+        Assert.Equal(128.57f, drawn["MPTexture"].width, 0.01f);
         Assert.Equal(SpellBook.SpellsRects[4], drawn["SpellError"]);
         Assert.True(Game.ShowsTexture("FireArrowTx") && Game.ShowsTexture("TeleportSpellTx"));
 
@@ -103,12 +104,6 @@ public class MatchTests
         Assert.Equal(SpellBook.SpellsRects[0], Host.LastGui.Single(g => g.Texture == "SpellOk").Rect);
     }
 
-    sealed class RoundedFloats : IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) => System.Math.Abs(a.Item1 - b.Item1) < 0.01 && System.Math.Abs(a.Item2 - b.Item2) < 0.01;
-        public int GetHashCode((float, float) a) => 0;
-    }
-
     // Job 25: blindness covers the screen for all but its owner; the motion scripts move their objects.
     [Fact]
     public void EffectsBlindAndMove()
@@ -119,7 +114,8 @@ public class MatchTests
         game.Frame(0);
         Assert.Single(Host.LastGui, g => g.Texture == "Blindnes" && g.Rect.Equals(new Rect(0, 0, 1000, 600)));
         game.Run(0.1f);
-        Assert.Equal((0.5f, 0.6f), (Game.Obj(3).Obj.transform.position.z, Game.Obj(4).Obj.transform.position.z), new RoundedFloats());
+        Assert.Equal(0.5f, Game.Obj(3).Obj.transform.position.z, 0.01f);
+        Assert.Equal(0.6f, Game.Obj(4).Obj.transform.position.z, 0.01f);
         Assert.True(Game.Obj(5).Obj.transform.rotation == Quaternion.AngleAxis(250, Vector3.forward));
         float outward = Game.Obj(6).Obj.transform.position.x;
         game.Run(0.1f);
