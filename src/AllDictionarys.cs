@@ -17,16 +17,16 @@ public class AllDictionarys : MonoBehaviour
     
 
     /// <summary>
-    /// Dictionary.Add throws on a duplicate key, so a second instance or a scene reload that runs
-    /// Start again throws at the first Add. Nothing after the failing Add runs, and the error goes
-    /// to the catch below.
+    /// Both tables are cleared first, so a second instance or a scene reload that runs Start again
+    /// fills them anew instead of throwing at the first Add on a duplicate key.
     /// </summary>
     void Start()
     {
 
         try
         {
-            
+            EngDictionary.Clear();
+            RuDictionary.Clear();
 
             // Key "0" holds the table's own language tag, so code holding only a table can tell
             // which language it is.

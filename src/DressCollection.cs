@@ -6,8 +6,8 @@ public class DressCollection : MonoBehaviour {
 
 
     /// <summary>
-    /// Static, so the list outlives this component and is shared by every scene; each Awake appends
-    /// ten more entries, so a second instance or a scene reload leaves duplicates.
+    /// Static, so the list outlives this component and is shared by every scene; each Awake clears
+    /// it first, so a second instance or a scene reload leaves no duplicates.
     /// </summary>
     public static List<Dress> CloakCollection = new List<Dress>();
 
@@ -42,6 +42,8 @@ public class DressCollection : MonoBehaviour {
     /// water, fire, death, air, earth.
     /// </summary>
     void Awake() {
+        CloakCollection.Clear();
+        StaffsCollection.Clear();
         // The name doubles as a key into AllDictionarys, so a rename here needs the same key added
         // to both language tables.
         CloakCollection.Add(new Dress("Cloak of fire", CloakOfFire, 101, 2, 1, 0, 1, 0, 0, 1, 0,0,1));

@@ -5,7 +5,7 @@ public class SpellBook : MonoBehaviour {
 
     /// <summary>
     /// Static, so the catalogue outlives this component; Player looks spells up in it by Name.
-    /// Like DressCollection, each Awake appends the entries again.
+    /// Like DressCollection, each Awake clears it before adding the entries.
     /// </summary>
     public static List<Spell> MainBook = new List<Spell>();
 
@@ -38,6 +38,7 @@ public class SpellBook : MonoBehaviour {
     /// directed, school, price, speed. The names are the spell keys of AllDictionarys.
     /// </summary>
     void Awake() {
+        MainBook.Clear();
         MainBook.Add(new Spell(1, "FireArrow", 1, FireArrowTx, 10, 2, true, "Fire", 0, 8));
         MainBook.Add(new Spell(2, "DeathCoil", 1, DeathCoilTx, 15, 3, true, "Death", 20, 7));
         MainBook.Add(new Spell(3, "EnergyBall", 2, EnergyBallTx, 20, 4, true, "Death", 40, 6));

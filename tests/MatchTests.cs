@@ -123,20 +123,21 @@ public class MatchTests
         Assert.True(Game.Obj(6).Obj.transform.position.x < outward);
     }
 
-    // Job 26: the catalogues and the language tables.
+    // Job 26: the catalogues and the language tables, filled once more by a scene reload.
     [Fact]
     public void CataloguesAndLanguageTablesAgree()
     {
+        new Game().Dispose();
         using Game game = new Game();
         List<string> keys = AllDictionarys.EngDictionary.Keys.ToList();
         Assert.Equal(keys.OrderBy(k => k), AllDictionarys.RuDictionary.Keys.OrderBy(k => k));
         Assert.Equal(("Eng", "Ru"), (AllDictionarys.EngDictionary["0"], AllDictionarys.RuDictionary["0"]));
 
-        Assert.Equal(Enumerable.Range(101, 10), DressCollection.CloakCollection.Take(10).Select(d => d.id));
-        Assert.Equal(Enumerable.Range(201, 10), DressCollection.StaffsCollection.Take(10).Select(d => d.id));
+        Assert.Equal(Enumerable.Range(101, 10), DressCollection.CloakCollection.Select(d => d.id));
+        Assert.Equal(Enumerable.Range(201, 10), DressCollection.StaffsCollection.Select(d => d.id));
         Assert.All(DressCollection.CloakCollection.Concat(DressCollection.StaffsCollection), d => Assert.Contains(d.name, keys));
 
-        List<Spell> book = SpellBook.MainBook.Take(18).ToList();
+        List<Spell> book = SpellBook.MainBook;
         Assert.Equal(keys.Skip(keys.IndexOf("FireArrow")).Take(18), book.Select(s => s.Name));
         Assert.Equal(Enumerable.Range(1, 18), book.Select(s => s.Id));
         Assert.Equal(new[] { "CleanSpell", "PowerShield", "HealSpell", "MirorShield", "ContrSpell", "Blindness", "GlobeOfInvulnerability" }, book.Where(s => !s.IsDirected).Select(s => s.Name));
